@@ -125,6 +125,7 @@ public static class Scenes
             cs.cP3_1 = new Sprite("p3_c1"); cs.cP3_2 = new Sprite("p3_c2"); cs.cP3_3 = new Sprite("p3_c3");
             cs.cP4_1 = new Sprite("p4_c1"); cs.cP4_2 = new Sprite("p4_c2"); cs.cP4_3 = new Sprite("p4_c3");
             cs.cP5_1 = new Sprite("p5_c1"); cs.cP5_2 = new Sprite("p5_c2"); cs.cP5_3 = new Sprite("p5_c3");
+            cs.cButton1.sprite = cs.cP1_1; cs.cButton2.sprite = cs.cP1_2; cs.cButton3.sprite = cs.cP1_3;
 
             panel = make("storePanel", null, false);
             StoreMechHandler s = panel.AddComponent<StoreMechHandler>();

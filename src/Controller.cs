@@ -354,6 +354,7 @@ public class Controller : MonoBehaviour
                         if (GameplayScript_Handler.gsh.coinCounter > 240 && GameplayScript_Handler.gsh.megnetCounter > 0)
                         {
                             GameplayScript_Handler.gsh.coinmark.sprite = GameplayScript_Handler.gsh.checkon;
+                            GameplayScript_Handler.gsh.magmark.sprite = GameplayScript_Handler.gsh.checkon;
 
                             GameplayScript_Handler.gsh.levelFail_CompleteStatusEvent(true);
 

@@ -115,16 +115,16 @@ public class StoreMechHandler : MonoBehaviour {
 		if(InAppPurchaseManager.inAppManager.currentInApps[6].inAppID.Equals(InAppPurchaseManager.inAppManager.getBuyingId())){
 			
 			
-			PlayerPrefs.SetInt("UnlockedCostumes1", 1);
-			PlayerPrefs.SetInt("UnlockedCostumes2", 1);
-			PlayerPrefs.SetInt("UnlockedCostumes4", 1);
-			PlayerPrefs.SetInt("UnlockedCostumes5", 1);
-			PlayerPrefs.SetInt("UnlockedCostumes7", 1);
-			PlayerPrefs.SetInt("UnlockedCostumes8", 1);
-			PlayerPrefs.SetInt("UnlockedCostumes10", 1);
+			PlayerPrefs.SetInt("UnlockedCostumes01", 1);
+			PlayerPrefs.SetInt("UnlockedCostumes02", 1);
 			PlayerPrefs.SetInt("UnlockedCostumes11", 1);
-			PlayerPrefs.SetInt("UnlockedCostumes13", 1);
-			PlayerPrefs.SetInt("UnlockedCostumes14", 1);
+			PlayerPrefs.SetInt("UnlockedCostumes12", 1);
+			PlayerPrefs.SetInt("UnlockedCostumes21", 1);
+			PlayerPrefs.SetInt("UnlockedCostumes22", 1);
+			PlayerPrefs.SetInt("UnlockedCostumes31", 1);
+			PlayerPrefs.SetInt("UnlockedCostumes32", 1);
+			PlayerPrefs.SetInt("UnlockedCostumes41", 1);
+			PlayerPrefs.SetInt("UnlockedCostumes42", 1);
 			
 			
 			AdsManager.adsManager.recordFBLogs("fb_mobile_purchase", "Unlock All Costumes");
