@@ -13,6 +13,10 @@ public class MainMenuScriptHandler : MonoBehaviour {
 		}
 	}
 
+	void Start(){
+		updateCoins();
+	}
+
 	public void updateCoins(){
 		coinsText.text = StoreScriptHandler.storeScript.getTotalEarnedCoins().ToString();
 	}

@@ -36,7 +36,8 @@ public class StoreTests : SceneTest
     {
         PlayerPrefs.SetInt("UnlockedPlanks1", 1);
         PlayerPrefs.SetInt("UnlockedCostumes02", 1);
-        open(0);
+        open(700);
+        Assert.Equal("700", MainMenuScriptHandler.mmsh.coinsText.text);
         Assert.Equal(new[] { "owned", "500", "1000" }, new[] { price(store.tube1Price), price(store.tube2Price), price(store.tube3Price) });
         Assert.Equal(new[] { "400", "owned", "1200" }, new[] { price(store.plank1Price), price(store.plank2Price), price(store.plank3Price) });
         Assert.Equal(new[] { "owned", "300", "owned" }, new[] { price(store.costume1Price), price(store.costume2Price), price(store.costume3Price) });
