@@ -246,7 +246,8 @@ public class Controller : MonoBehaviour
                 GameplayScript_Handler.gsh.xCounter++;
                 col.gameObject.SetActive(false);
                 xx = true;
-                StartCoroutine(xxoff());
+                StopCoroutine("xxoff");
+                StartCoroutine("xxoff");
             }
             // The pickup is deactivated first so it cannot trigger a second time.
             if (col.gameObject.CompareTag("speed"))
@@ -282,7 +283,8 @@ public class Controller : MonoBehaviour
                     coins.GetComponent<magnet>().enabled = true;
                     print(coins);
                 }
-                StartCoroutine(magnetOff());
+                StopCoroutine("magnetOff");
+                StartCoroutine("magnetOff");
 
             }
 
@@ -956,11 +958,6 @@ public class Controller : MonoBehaviour
                 }
 
 
-                // This call runs after the whole mode and level check, whatever branch was taken
-                // above.
-                GameplayScript_Handler.gsh.levelFail_CompleteStatusEvent(true);
-
-
 
 
             }
@@ -1070,8 +1067,8 @@ public class Controller : MonoBehaviour
     IEnumerator magnetOff()
     {
 
-        // The magnet is switched off after 6 s. Only coins that still exist at that moment are
-        // found here, because collected coins have already been destroyed.
+        // The magnet is switched off 6 s after the latest pickup. Only coins that still exist at
+        // that moment are found here, because collected coins have already been destroyed.
         yield return new WaitForSeconds(6.0f);
         magcountwork = false;
         GameObject[] coin = GameObject.FindGameObjectsWithTag("coin");
@@ -1088,8 +1085,7 @@ public class Controller : MonoBehaviour
     {
 
 
-        // Each pickup starts its own 6 s timer, so if two pickups overlap, the first timer clears
-        // xx even though the second pickup was more recent.
+        // Each pickup restarts this 6 s timer, so xx is cleared 6 s after the latest pickup.
         yield return new WaitForSeconds(6.0f);
         Xparticle.SetActive(false);
         xx = false;

@@ -15,7 +15,7 @@ namespace UnityEngine.SceneManagement
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static bool loading;
         static double now;
-        static readonly List<(MonoBehaviour owner, IEnumerator routine, double at)> routines = new List<(MonoBehaviour, IEnumerator, double)>();
+        static readonly List<(MonoBehaviour owner, IEnumerator routine, double at, string name)> routines = new List<(MonoBehaviour, IEnumerator, double, string)>();
         static readonly List<(MonoBehaviour owner, string method, double at)> invokes = new List<(MonoBehaviour, string, double)>();
         static readonly List<(Object target, double at)> destroys = new List<(Object, double)>();
 
@@ -55,7 +55,7 @@ namespace UnityEngine.SceneManagement
             foreach (var r in routines.Where(r => due(r.at)).ToList())
             {
                 routines.Remove(r);
-                if (r.owner != null && r.owner.gameObject.activeInHierarchy) startRoutine(r.owner, r.routine);
+                if (r.owner != null && r.owner.gameObject.activeInHierarchy) startRoutine(r.owner, r.routine, r.name);
             }
             foreach (var i in invokes.Where(i => due(i.at)).ToList())
             {
@@ -71,13 +71,16 @@ namespace UnityEngine.SceneManagement
 
         static bool due(double at) => now + 1e-4 >= at;
 
-        // Runs the routine up to its next yield, as StartCoroutine and each resumption do.
-        internal static void startRoutine(MonoBehaviour owner, IEnumerator routine)
+        // Runs the routine up to its next yield, as StartCoroutine and each resumption do. A routine
+        // started by its method's name keeps it, so StopCoroutine with that name can stop it.
+        internal static void startRoutine(MonoBehaviour owner, IEnumerator routine, string name = null)
         {
             if (!routine.MoveNext()) return;
             float wait = routine.Current is WaitForSeconds w ? w.seconds : 0f;
-            routines.Add((owner, routine, now + wait));
+            routines.Add((owner, routine, now + wait, name));
         }
+
+        internal static void stopRoutines(MonoBehaviour owner, string name) => routines.RemoveAll(r => r.owner == owner && r.name == name);
 
         internal static void invokeAfter(MonoBehaviour owner, string method, float time) => invokes.Add((owner, method, now + time));
 

@@ -66,6 +66,9 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public void StartCoroutine(IEnumerator routine) => Engine.startRoutine(this, routine);
+        public void StartCoroutine(string methodName) =>
+            Engine.startRoutine(this, (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null), methodName);
+        public void StopCoroutine(string methodName) => Engine.stopRoutines(this, methodName);
         public void Invoke(string methodName, float time) => Engine.invokeAfter(this, methodName, time);
         public static void print(object message) => Debug.Log(message);
     }

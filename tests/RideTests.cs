@@ -198,7 +198,7 @@ public class RideTests : SceneTest
         enter("end");
         Assert.False(ticked(gsh.coinmark));
         Engine.Run(1.3f);
-        Assert.True(gsh.levelComplete.activeSelf);
+        Assert.False(gsh.levelComplete.activeSelf);
         Engine.Run(0.5f);
         Assert.Equal((false, true), (gsh.levelComplete.activeSelf, gsh.levelFailed.activeSelf));
     }
