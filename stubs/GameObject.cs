@@ -55,19 +55,18 @@ namespace UnityEngine
             }
         }
 
-        internal void call(string method, object arg = null)
+        internal object call(string method, object arg = null)
         {
             MethodInfo m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (m == null) return;
-            m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { arg }, null);
+            if (m == null) return null;
+            return m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { arg }, null);
         }
     }
 
     public class MonoBehaviour : Behaviour
     {
         public void StartCoroutine(IEnumerator routine) => Engine.startRoutine(this, routine);
-        public void StartCoroutine(string methodName) =>
-            Engine.startRoutine(this, (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null), methodName);
+        public void StartCoroutine(string methodName) => Engine.startRoutine(this, (IEnumerator)call(methodName), methodName);
         public void StopCoroutine(string methodName) => Engine.stopRoutines(this, methodName);
         public void Invoke(string methodName, float time) => Engine.invokeAfter(this, methodName, time);
         public static void print(object message) => Debug.Log(message);
