@@ -81,7 +81,7 @@ public class Controller : MonoBehaviour
         // The player index and the costume index read from PlayerPrefs must lie inside Players and
         // inside that player's children. Both default to 0 when the keys are missing.
         CurrentPlayer = Players[PlayerPrefs.GetInt("currentSelectedPlayer", 0)];
-        CurrentPlayer = CurrentPlayer.transform.GetChild(PlayerPrefs.GetInt("currentSelectedCostume", 0)).transform.gameObject;
+        CurrentPlayer = CurrentPlayer.transform.GetChild(PlayerPrefs.GetInt("currentSelectedCostume", 0)).gameObject;
 
 
         CurrentPlayer.SetActive(true);
@@ -101,7 +101,7 @@ public class Controller : MonoBehaviour
      
         // The Animator is taken from the selected costume object, so this must run after
         // CurrentPlayer has been resolved above.
-        rb = this.gameObject.GetComponent<Rigidbody>();
+        rb = GetComponent<Rigidbody>();
         anim = CurrentPlayer.GetComponent<Animator>();
         jumpparticle = GameplayScript_Handler.gsh.jumpparticle;
         lastcam = LevelModel_Handler.lvl.Cam;
@@ -219,10 +219,10 @@ public class Controller : MonoBehaviour
                 coinSound.Play();
                 // The first argument is the target's own position, so the coin is placed on the
                 // target. step does not change the result because both ends are the same point.
-                col.transform.position = Vector3.MoveTowards(target.transform.position, target.position, step);
+                col.transform.position = Vector3.MoveTowards(target.position, target.position, step);
                 // The coin is destroyed after 1 s rather than at once, which lets it stay visible
                 // at the target.
-                Destroy(col.transform.gameObject, 1.0f);
+                Destroy(col.gameObject, 1.0f);
                 // While the doubler is active, each coin adds 20 to the total and also 20 to
                 // XxCoinCounter. Otherwise it adds 10.
                 if (xx == true)
@@ -974,12 +974,12 @@ public class Controller : MonoBehaviour
                 // Disabling the component stops FixedUpdate, so forward motion and steering halt
                 // at the splash. The trigger callbacks on this script still run while it is
                 // disabled.
-                gameObject.GetComponent<Controller>().enabled = false;
+                enabled = false;
                 watersound.Play();
 
                 // The shared jump particle is moved to the player before it is shown.
                 jumpparticle.position = thisone.position;
-                jumpparticle.transform.gameObject.SetActive(true);
+                jumpparticle.gameObject.SetActive(true);
             }
             else if (col.gameObject.CompareTag("checkPoint"))
             {
@@ -1096,8 +1096,7 @@ public class Controller : MonoBehaviour
     {
 
         yield return new WaitForSeconds(3.0f);
-        // This is the same as disabling this component directly.
-        this.gameObject.GetComponent<Controller>().enabled = false;
+        enabled = false;
 
     }
     IEnumerator speedOff()
