@@ -273,15 +273,15 @@ public class Controller : MonoBehaviour
                 col.gameObject.SetActive(false);
                 GameplayScript_Handler.gsh.megnetCounter++;
                 magcountwork = true;
-                GameObject[] coin = GameObject.FindGameObjectsWithTag("coin");
+                GameObject[] coins = GameObject.FindGameObjectsWithTag("coin");
 
-                foreach (GameObject coins in coin)
+                foreach (GameObject coin in coins)
 
                 {
                     // Every object tagged "coin" must carry a magnet component, or GetComponent
                     // returns null and this line throws.
-                    coins.GetComponent<magnet>().enabled = true;
-                    print(coins);
+                    coin.GetComponent<magnet>().enabled = true;
+                    print(coin);
                 }
                 StopCoroutine("magnetOff");
                 StartCoroutine("magnetOff");
@@ -1071,10 +1071,10 @@ public class Controller : MonoBehaviour
         // that moment are found here, because collected coins have already been destroyed.
         yield return new WaitForSeconds(6.0f);
         magcountwork = false;
-        GameObject[] coin = GameObject.FindGameObjectsWithTag("coin");
-        foreach (GameObject coins in coin)
+        GameObject[] coins = GameObject.FindGameObjectsWithTag("coin");
+        foreach (GameObject coin in coins)
         {
-            coins.GetComponent<magnet>().enabled = false;
+            coin.GetComponent<magnet>().enabled = false;
         }
 
 
