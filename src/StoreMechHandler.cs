@@ -153,8 +153,8 @@ public class StoreMechHandler : MonoBehaviour {
 	}
 
 
-	public void selectPlayer(int temp){
-		currentSelectedPlayer = temp;
+	public void selectPlayer(int player){
+		currentSelectedPlayer = player;
 	}
 
 	public void unlockPlanks(){
@@ -172,18 +172,18 @@ public class StoreMechHandler : MonoBehaviour {
 		InAppPurchaseManager.inAppManager.BuyProduct(InAppPurchaseManager.inAppManager.currentInApps[5].inAppID);
 	}
 
-	public void unlockCoinPacks(int temp){
-		if(temp == 0){
+	public void unlockCoinPacks(int pack){
+		if(pack == 0){
 			InAppPurchaseManager.inAppManager.BuyProduct(InAppPurchaseManager.inAppManager.currentInApps[2].inAppID);
 		
 		}
 
-		if(temp == 1){
+		if(pack == 1){
 			InAppPurchaseManager.inAppManager.BuyProduct(InAppPurchaseManager.inAppManager.currentInApps[3].inAppID);
 			
 		}
 
-		if(temp == 2){
+		if(pack == 2){
 			InAppPurchaseManager.inAppManager.BuyProduct(InAppPurchaseManager.inAppManager.currentInApps[4].inAppID);
 			
 		}
@@ -361,9 +361,9 @@ public class StoreMechHandler : MonoBehaviour {
 	}
 
 	//Tubes
-	public void buyTubes(int temp){
+	public void buyTubes(int tube){
 		
-		if(temp == 0){
+		if(tube == 0){
 			
 			if(StoreScriptHandler.storeScript.buyCurrentProduct(7) && PlayerPrefs.GetInt("UnlockedTube1", 0) == 0){
 				
@@ -385,7 +385,7 @@ public class StoreMechHandler : MonoBehaviour {
 			}
 		}
 		
-		if(temp == 1){
+		if(tube == 1){
 			
 			if(StoreScriptHandler.storeScript.buyCurrentProduct(8) && PlayerPrefs.GetInt("UnlockedTube2", 0) == 0){
 				
@@ -411,17 +411,17 @@ public class StoreMechHandler : MonoBehaviour {
 	}
 
 	//Costumes
-	public void buyCostume(int temp){
+	public void buyCostume(int costume){
 
 
-		if(currentSelectedPlayer == 1 && temp == 0 && PlayerPrefs.GetInt("UnlockedCostumes01", 0) == 0){
+		if(currentSelectedPlayer == 1 && costume == 0 && PlayerPrefs.GetInt("UnlockedCostumes01", 0) == 0){
 			productIndex = 10;
 			if(StoreScriptHandler.storeScript.buyCurrentProduct(productIndex)){
 				
 				coinsLeft = StoreScriptHandler.storeScript.getTotalEarnedCoins() - StoreScriptHandler.storeScript.returnCostOfProduct(productIndex);
 				StoreScriptHandler.storeScript.setTotalEarnedCoins(coinsLeft);				
 				
-				if(currentSelectedPlayer == 1 && temp == 0){
+				if(currentSelectedPlayer == 1 && costume == 0){
 					PlayerPrefs.SetInt("UnlockedCostumes01", 1);
 				}
 				
@@ -436,14 +436,14 @@ public class StoreMechHandler : MonoBehaviour {
 
 		}
 
-		if(currentSelectedPlayer == 1 && temp == 1 && PlayerPrefs.GetInt("UnlockedCostumes02", 0) == 0){
+		if(currentSelectedPlayer == 1 && costume == 1 && PlayerPrefs.GetInt("UnlockedCostumes02", 0) == 0){
 			productIndex = 11;
 			if(StoreScriptHandler.storeScript.buyCurrentProduct(productIndex)){
 				
 				coinsLeft = StoreScriptHandler.storeScript.getTotalEarnedCoins() - StoreScriptHandler.storeScript.returnCostOfProduct(productIndex);
 				StoreScriptHandler.storeScript.setTotalEarnedCoins(coinsLeft);				
 				
-				if(currentSelectedPlayer == 1 && temp == 1){
+				if(currentSelectedPlayer == 1 && costume == 1){
 					PlayerPrefs.SetInt("UnlockedCostumes02", 1);
 				}
 				
@@ -457,14 +457,14 @@ public class StoreMechHandler : MonoBehaviour {
 			}
 		}
 
-		if(currentSelectedPlayer == 2 && temp == 0 && PlayerPrefs.GetInt("UnlockedCostumes11", 0) == 0){
+		if(currentSelectedPlayer == 2 && costume == 0 && PlayerPrefs.GetInt("UnlockedCostumes11", 0) == 0){
 			productIndex = 15;
 			if(StoreScriptHandler.storeScript.buyCurrentProduct(productIndex)){
 				
 				coinsLeft = StoreScriptHandler.storeScript.getTotalEarnedCoins() - StoreScriptHandler.storeScript.returnCostOfProduct(productIndex);
 				StoreScriptHandler.storeScript.setTotalEarnedCoins(coinsLeft);				
 				
-				if(currentSelectedPlayer == 2 && temp == 0){
+				if(currentSelectedPlayer == 2 && costume == 0){
 					PlayerPrefs.SetInt("UnlockedCostumes11", 1);
 				}
 				
@@ -479,14 +479,14 @@ public class StoreMechHandler : MonoBehaviour {
 			
 		}
 
-		if(currentSelectedPlayer == 2 && temp == 1 && PlayerPrefs.GetInt("UnlockedCostumes12", 0) == 0){
+		if(currentSelectedPlayer == 2 && costume == 1 && PlayerPrefs.GetInt("UnlockedCostumes12", 0) == 0){
 			productIndex = 16;
 			if(StoreScriptHandler.storeScript.buyCurrentProduct(productIndex)){
 				
 				coinsLeft = StoreScriptHandler.storeScript.getTotalEarnedCoins() - StoreScriptHandler.storeScript.returnCostOfProduct(productIndex);
 				StoreScriptHandler.storeScript.setTotalEarnedCoins(coinsLeft);				
 				
-				if(currentSelectedPlayer == 2 && temp == 1){
+				if(currentSelectedPlayer == 2 && costume == 1){
 					PlayerPrefs.SetInt("UnlockedCostumes12", 1);
 				}
 				
@@ -500,14 +500,14 @@ public class StoreMechHandler : MonoBehaviour {
 			}
 		}
 
-		if(currentSelectedPlayer == 3 && temp == 0 && PlayerPrefs.GetInt("UnlockedCostumes21", 0) == 0){
+		if(currentSelectedPlayer == 3 && costume == 0 && PlayerPrefs.GetInt("UnlockedCostumes21", 0) == 0){
 			productIndex = 17;
 			if(StoreScriptHandler.storeScript.buyCurrentProduct(productIndex)){
 				
 				coinsLeft = StoreScriptHandler.storeScript.getTotalEarnedCoins() - StoreScriptHandler.storeScript.returnCostOfProduct(productIndex);
 				StoreScriptHandler.storeScript.setTotalEarnedCoins(coinsLeft);				
 				
-				if(currentSelectedPlayer == 3 && temp == 0){
+				if(currentSelectedPlayer == 3 && costume == 0){
 					PlayerPrefs.SetInt("UnlockedCostumes21", 1);
 				}
 				
@@ -522,14 +522,14 @@ public class StoreMechHandler : MonoBehaviour {
 			
 		}
 
-		if(currentSelectedPlayer == 3 && temp == 1 && PlayerPrefs.GetInt("UnlockedCostumes22", 0) == 0){
+		if(currentSelectedPlayer == 3 && costume == 1 && PlayerPrefs.GetInt("UnlockedCostumes22", 0) == 0){
 			productIndex = 18;
 			if(StoreScriptHandler.storeScript.buyCurrentProduct(productIndex)){
 				
 				coinsLeft = StoreScriptHandler.storeScript.getTotalEarnedCoins() - StoreScriptHandler.storeScript.returnCostOfProduct(productIndex);
 				StoreScriptHandler.storeScript.setTotalEarnedCoins(coinsLeft);				
 				
-				if(currentSelectedPlayer == 3 && temp == 1){
+				if(currentSelectedPlayer == 3 && costume == 1){
 					PlayerPrefs.SetInt("UnlockedCostumes22", 1);
 				}
 				
@@ -543,14 +543,14 @@ public class StoreMechHandler : MonoBehaviour {
 			}
 		}
 
-		if(currentSelectedPlayer == 4 && temp == 0 && PlayerPrefs.GetInt("UnlockedCostumes31", 0) == 0){
+		if(currentSelectedPlayer == 4 && costume == 0 && PlayerPrefs.GetInt("UnlockedCostumes31", 0) == 0){
 			productIndex = 19;
 			if(StoreScriptHandler.storeScript.buyCurrentProduct(productIndex)){
 				
 				coinsLeft = StoreScriptHandler.storeScript.getTotalEarnedCoins() - StoreScriptHandler.storeScript.returnCostOfProduct(productIndex);
 				StoreScriptHandler.storeScript.setTotalEarnedCoins(coinsLeft);				
 				
-				if(currentSelectedPlayer == 4 && temp == 0){
+				if(currentSelectedPlayer == 4 && costume == 0){
 					PlayerPrefs.SetInt("UnlockedCostumes31", 1);
 				}
 				
@@ -565,14 +565,14 @@ public class StoreMechHandler : MonoBehaviour {
 			
 		}
 		
-		if(currentSelectedPlayer == 4 && temp == 1 && PlayerPrefs.GetInt("UnlockedCostumes32", 0) == 0){
+		if(currentSelectedPlayer == 4 && costume == 1 && PlayerPrefs.GetInt("UnlockedCostumes32", 0) == 0){
 			productIndex = 20;
 			if(StoreScriptHandler.storeScript.buyCurrentProduct(productIndex)){
 				
 				coinsLeft = StoreScriptHandler.storeScript.getTotalEarnedCoins() - StoreScriptHandler.storeScript.returnCostOfProduct(productIndex);
 				StoreScriptHandler.storeScript.setTotalEarnedCoins(coinsLeft);				
 				
-				if(currentSelectedPlayer == 4 && temp == 1){
+				if(currentSelectedPlayer == 4 && costume == 1){
 					PlayerPrefs.SetInt("UnlockedCostumes32", 1);
 				}
 				
@@ -586,14 +586,14 @@ public class StoreMechHandler : MonoBehaviour {
 			}
 		}
 
-		if(currentSelectedPlayer == 5 && temp == 0 && PlayerPrefs.GetInt("UnlockedCostumes41", 0) == 0){
+		if(currentSelectedPlayer == 5 && costume == 0 && PlayerPrefs.GetInt("UnlockedCostumes41", 0) == 0){
 			productIndex = 21;
 			if(StoreScriptHandler.storeScript.buyCurrentProduct(productIndex)){
 				
 				coinsLeft = StoreScriptHandler.storeScript.getTotalEarnedCoins() - StoreScriptHandler.storeScript.returnCostOfProduct(productIndex);
 				StoreScriptHandler.storeScript.setTotalEarnedCoins(coinsLeft);				
 				
-				if(currentSelectedPlayer == 5 && temp == 0){
+				if(currentSelectedPlayer == 5 && costume == 0){
 					PlayerPrefs.SetInt("UnlockedCostumes41", 1);
 				}
 				
@@ -608,14 +608,14 @@ public class StoreMechHandler : MonoBehaviour {
 			
 		}
 		
-		if(currentSelectedPlayer == 5 && temp == 1 && PlayerPrefs.GetInt("UnlockedCostumes42", 0) == 0){
+		if(currentSelectedPlayer == 5 && costume == 1 && PlayerPrefs.GetInt("UnlockedCostumes42", 0) == 0){
 			productIndex = 22;
 			if(StoreScriptHandler.storeScript.buyCurrentProduct(productIndex)){
 				
 				coinsLeft = StoreScriptHandler.storeScript.getTotalEarnedCoins() - StoreScriptHandler.storeScript.returnCostOfProduct(productIndex);
 				StoreScriptHandler.storeScript.setTotalEarnedCoins(coinsLeft);				
 				
-				if(currentSelectedPlayer == 5 && temp == 1){
+				if(currentSelectedPlayer == 5 && costume == 1){
 					PlayerPrefs.SetInt("UnlockedCostumes42", 1);
 				}
 				
@@ -630,9 +630,9 @@ public class StoreMechHandler : MonoBehaviour {
 		}
 	}
 
-	public void buyPlanks(int temp){
+	public void buyPlanks(int plank){
 	
-		if(temp == 0){
+		if(plank == 0){
 			if(StoreScriptHandler.storeScript.buyCurrentProduct(12)  && PlayerPrefs.GetInt("UnlockedPlanks0", 0) == 0){
 				
 				coinsLeft = StoreScriptHandler.storeScript.getTotalEarnedCoins() - StoreScriptHandler.storeScript.returnCostOfProduct(12);
@@ -652,7 +652,7 @@ public class StoreMechHandler : MonoBehaviour {
 			}
 		}
 		
-		if(temp == 1){
+		if(plank == 1){
 			if(StoreScriptHandler.storeScript.buyCurrentProduct(13)  && PlayerPrefs.GetInt("UnlockedPlanks1", 0) == 0){
 				
 				coinsLeft = StoreScriptHandler.storeScript.getTotalEarnedCoins() - StoreScriptHandler.storeScript.returnCostOfProduct(13);
@@ -673,7 +673,7 @@ public class StoreMechHandler : MonoBehaviour {
 			}
 		}
 		
-		if(temp == 2){
+		if(plank == 2){
 			if(StoreScriptHandler.storeScript.buyCurrentProduct(14)  && PlayerPrefs.GetInt("UnlockedPlanks2", 0) == 0){
 				
 				coinsLeft = StoreScriptHandler.storeScript.getTotalEarnedCoins() - StoreScriptHandler.storeScript.returnCostOfProduct(14);
